@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeactivateOnAwake : MonoBehaviour 
+{
+    void Awake()
+    {
+        gameObject.SetActiveRecursively(false);
+    }
+}

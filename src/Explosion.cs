@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+public class Explosion : MonoBehaviour 
+{
+    IEnumerator Start()
+    {
+        Transform thisTransform = Camera.main.transform;
+        Vector3 shakeOffset = Vector3.zero;
+        Vector3 startPos = thisTransform.position;
+        float shakeTime = 0.5f;
+        float shakeAmount = 0.2f;
+        
+        LevelBackground.instance.PlayFlashEffect();
+
+		while(shakeTime > 0)
+		{
+            shakeOffset = Random.insideUnitSphere * shakeAmount;
+            shakeTime -= Time.deltaTime;
+            thisTransform.position = startPos + shakeOffset;
+			
+			yield return 0;
+		}
+		
+		thisTransform.position = startPos;
+        shakeOffset = Vector3.zero;
+    }
+}

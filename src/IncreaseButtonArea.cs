@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class IncreaseButtonArea : MonoBehaviour 
+{
+	float sizeIncrease = 1.3f;
+	Vector3 newSize;
+	BoxCollider bc;
+}

@@ -1,0 +1,24 @@
+using System.Collections;
+using UnityEngine;
+
+public class NeckFountain : MonoBehaviour
+{
+	private ParticleEmitter pe;
+
+	private void Awake()
+	{
+		pe = base.gameObject.GetComponent<ParticleEmitter>();
+	}
+
+	public void PlayParticleEffect()
+	{
+		base.StartCoroutine(DoPlay());
+	}
+
+	private IEnumerator DoPlay()
+	{
+		pe.emit = true;
+		yield return new WaitForSeconds(1.5f);
+		pe.emit = false;
+	}
+}

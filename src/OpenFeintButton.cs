@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class OpenFeintButton : MonoBehaviour 
+{
+    void Awake()
+    {
+        Destroy(gameObject);
+    }
+}
