@@ -137,7 +137,7 @@ public class InGameEditorGUI : MonoBehaviour
 		string s = f.ToString();
         s = GUILayout.TextField(s, 10);
 		float newF;
-		if(float.TryParse(s, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out newF))
+		if(float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out newF))
 			return newF;
 		
 		return f;
