@@ -11,6 +11,7 @@ public class JobTests
 	{
 		Host.Open("MainMenu");
 		Assert.True(Find("MainPanel") && !Find("ThemePanel"));
+		Assert.Equal(5.2f, Find("Play").GetComponent<BoxCollider>().size.x, 3);
 		Do("tap Play", "tap Theme1");
 		Assert.True(Find("Levels1Panel") && !Find("Previous") && Find("Next"));
 		Assert.Equal("stupidzombies.stage1", PlayerPrefs.GetString("gcleaderboard"));
@@ -104,6 +105,7 @@ public class JobTests
 		Assert.True(Until(() => ScoreManager.score > 0, 2));
 		Assert.Equal(1000, ScoreManager.score);
 		Assert.Equal("1000", Find("Points(Clone)").GetComponent<SpriteText>().Text);
+		Assert.Equal("1000", Find("Score").GetComponent<SpriteText>().Text);
 		Assert.Contains("Zombie 4,-6 Bloody dead", Host.Screen());
 	}
 
@@ -200,6 +202,7 @@ public class JobTests
 	{
 		Level("Bullet", 1, O("MovingPlatform", 0, 0, Pos2(4, 0, 1)));
 		Assert.True(ProjectileManager.canShootBullet);
+		Assert.True(Find("theme_1(Clone)"));
 		Assert.NotNull(Find("MovingPlatform").GetComponent<iTween>());
 	}
 

@@ -11,12 +11,13 @@ public class RuleTests
 	[Fact]
 	public void ZombieKillRules()
 	{
-		Level("Bullet", 1, O("Zombie", 4, -6), O("ArmoredZombie", 8, -6), O("Zombie", 0, 5));
+		Level("Bullet", 1, O("Zombie", 4, -6), O("ArmoredZombie", 0, 8), O("Zombie", -8, 8));
 		Zombie zombie = Find("Zombie").GetComponent<Zombie>(), armored = Find("ArmoredZombie").GetComponent<Zombie>();
 		Vector3 at = zombie.transform.position;
 		Assert.False(zombie.KillZombie(25, Vector3.forward, at, true, true));
 		Do("wait 0.5");
-		Assert.True(zombie.KillZombie(25, Vector3.forward, at, true, true));
+		Fire(4, -4.5f);
+		Assert.True(Until(() => ScoreManager.score > 0, 2));
 		Assert.Equal(2000, ScoreManager.score);
 		Assert.True(zombie.bloodParticle.GetComponent<ParticleEmitter>().emit);
 		Assert.False(armored.KillZombie(25, Vector3.forward, at, true, true));
@@ -73,8 +74,8 @@ public class RuleTests
 	public void LevelCompleteKeepsTheBestAndAddsGainsToTheChapterTotals()
 	{
 		Host.Open("MainMenu");
-		Do("tap Play", "tap Theme1Ch2");
-		PlayerPrefs.SetInt("ltli", 245);
+		Do("tap Play", "tap Theme1Ch2", "tap Level6");
+		Assert.Equal(245, PlayerPrefs.GetInt("ltli"));
 		Complete(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("lvstars245"));
 		Complete(3);
@@ -97,9 +98,8 @@ public class RuleTests
 		Assert.True(Find("Levels1Panel"));
 		Do("key escape", "tap Theme1");
 		Assert.True(Find("Levels2Panel"));
-		PlayerPrefs.SetString("theme", "theme_3");
-		PlayerPrefs.SetInt("fromGame", 1);
-		PlayerPrefs.SetInt("ltli", 165);
+		Do("tap Next", "tap Level45");
+		Assert.Equal(44, PlayerPrefs.GetInt("ltli"));
 		Do("scene MainMenu");
 		Assert.True(Find("Levels3Panel") && !Find("Next"));
 		Assert.Equal(0, PlayerPrefs.GetInt("fromGame"));
