@@ -78,8 +78,8 @@ public static class Scenes
         var cb = Box(Art("CrateBreakable"), 1.5f, 1.5f); Body(cb, false); Add<LevelSaveable>(cb); Add<CrateBreakable>(cb, c => c.breakParticlePrefab = P("CrateBits")); Reg(cb);
         var mp = Box(Art("MovingPlatform", null, 0, 0, 8), 4, 0.5f); Add<MovingPlatform>(mp, m => m.position2 = Make("Position2", mp, 4).transform); Reg(mp);
         var tp = Box(Art("TriggerMovingPlatform", null, 0, 0, 8), 4, 0.5f);
-        var tm = Add<TriggerMovingPlatform>(tp, m => m.position2 = Make("Position2", tp, 0, 4).transform);
-        Add<TriggerMovingPlatformTrig>(Box(Art("Switch", tp, -3, 2, 8), 0.6f, 0.6f), s => s.platform = tm);
+        Add<TriggerMovingPlatform>(tp, m => m.position2 = Make("Position2", tp, 0, 4).transform);
+        Add<TriggerMovingPlatformTrig>(Box(Art("Switch", tp, -3, 2, 8), 0.6f, 0.6f));
         Reg(tp);
         var bo = P("Bounce");
         var bp = Add<Projectile>(Shot("Bullet"), p => p.bouncePrefab = bo);

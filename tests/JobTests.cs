@@ -140,11 +140,15 @@ public class JobTests
 	}
 
 	[Fact]
-	public void CrateStopsABulletAndTheLevelFails()
+	public void CratesStopBulletsBreakableBreaksAndTheLevelFails()
 	{
-		Level("Bullet", 1, O("Crate", 0, -6), O("Zombie", 10, -6));
+		Level("Bullet", 2, O("CrateBreakable", 0, -6), O("Crate", -11, 0), O("Zombie", 10, -6));
 		Fire(4, -6);
+		Assert.True(Until(() => Find("CrateBits(Clone)"), 2));
+		Assert.False(Find("CrateBreakable"));
+		Fire(-11, 5);
 		Assert.True(Until(() => Find("FailedPanel"), 2));
+		Assert.True(Find("Crate"));
 		Assert.Empty(All<Projectile>());
 		Assert.Equal(1, ZombieManager.GetZombieCount());
 	}
@@ -163,6 +167,7 @@ public class JobTests
 		Fire(-11, 5);
 		Do("wait 2");
 		Assert.Equal(8, trigger.position.y, 2);
+		Assert.Equal(new Vector3(-11, 0, 0), Find("Switch").transform.position);
 	}
 
 	[Fact]

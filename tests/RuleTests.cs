@@ -31,7 +31,7 @@ public class RuleTests
 	[Fact]
 	public void GrenadeKillsWalkingAndArmoredZombiesByExplosion()
 	{
-		Level("Grenade", 1, O("ZombieWalk", 4, -6, Pos2(8, -6, 1)), O("ArmoredZombie", 6, -6), O("Zombie", 0, 5));
+		Level("Grenade", 1, O("ArmoredZombie", 4, -6), O("ZombieWalk", 6.5f, -6, Pos2(10, -6, 1)), O("Zombie", 0, 5));
 		Do("wait 0.5");
 		Fire(4, -6);
 		Assert.True(Until(() => ScoreManager.score == 3000, 2));
@@ -130,13 +130,13 @@ public class RuleTests
 	public void LevelFileRoundTripsThroughBuilderAndLevelScene()
 	{
 		Host.Open("LevelBuilder");
-		Do("click MovingPlatform", "touch 512 672", "drag 320 448", "release", "type Time 2.5", "type Level Name leveltest");
+		Do("click MovingPlatform", "touch 512 672", "drag 320 448", "release", "type Time 2.5", "type Z 30", "type Level Name leveltest");
 		foreach (string name in new[] { "Player", "ZombieWalk", "TriggerMovingPlatform", "Barrel" })
 			Do("click " + name);
 		LevelSettings settings = All<LevelSettings>().Single();
 		settings.shots = 7;
 		string[] saved = Saved();
-		Assert.Contains(saved, s => s.Contains("moveTime=2.5") && s.Contains("posx=-6"));
+		Assert.Contains(saved, s => s.Contains("moveTime=2.5") && s.Contains("posx=-6") && s.Contains("rotz=30"));
 		Do("click Save Level", "click Yes", "click Clear Level", "click Yes");
 		Assert.Empty(All<LevelSaveable>());
 		settings.shots = 2;
