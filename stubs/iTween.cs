@@ -4,7 +4,7 @@ using System.Collections;
 using UnityEngine;
 public class iTween : MonoBehaviour
 {
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
     public enum EaseType { linear }
     Func<Action<float>> make;
     Action<float> set;
