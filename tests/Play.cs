@@ -28,11 +28,17 @@ static class Play
 		return FormattableString.Invariant($",\"pos2x\":{x},\"pos2y\":{y},\"pos2z\":0,\"moveTime\":{time}");
 	}
 
-	// opens a level scene made of a Player at (-11, -6) and the given objects
-	public static void Level(string projectile, int shots, params string[] objects)
+	// writes the level file leveltest: a Player at (-11, -6) and the given objects
+	public static void Write(string projectile, int shots, params string[] objects)
 	{
 		File.WriteAllText(Scenes.Dir + "/StupidZombieLevelBuilder/Levels/leveltest", "[" + O("Player", -11, -6) + ","
 			+ string.Join(",", objects) + $",{{\"shots\":{shots},\"projectile\":\"{projectile}\",\"twoStarScore\":4000,\"threeStarScore\":8000}}]");
+	}
+
+	// opens that level as a new game
+	public static void Level(string projectile, int shots, params string[] objects)
+	{
+		Write(projectile, shots, objects);
 		Host.Open("leveltest");
 	}
 

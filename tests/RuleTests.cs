@@ -1,5 +1,4 @@
 using System.Collections;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -63,8 +62,7 @@ public class RuleTests
 
 	static void Complete(int shots)
 	{
-		File.WriteAllText(Scenes.Dir + "/StupidZombieLevelBuilder/Levels/leveltest", "[" + O("Player", -11, -6) + "," + O("Zombie", 4, -6)
-			+ ",{\"shots\":" + shots + ",\"projectile\":\"Bullet\",\"twoStarScore\":4000,\"threeStarScore\":8000}]");
+		Write("Bullet", shots, O("Zombie", 4, -6));
 		Do("scene leveltest", "wait 0.5");
 		Fire(4, -6);
 		Assert.True(Until(() => Find("CompletePanel"), 3));
