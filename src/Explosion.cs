@@ -7,7 +7,6 @@ public class Explosion : MonoBehaviour
     {
         Transform thisTransform = Camera.main.transform;
         Vector3 shakeOffset = Vector3.zero;
-        Vector3 startPos = thisTransform.position;
         float shakeTime = 0.5f;
         float shakeAmount = 0.2f;
         
@@ -15,14 +14,15 @@ public class Explosion : MonoBehaviour
 
 		while(shakeTime > 0)
 		{
+            thisTransform.position -= shakeOffset;
             shakeOffset = Random.insideUnitSphere * shakeAmount;
             shakeTime -= Time.deltaTime;
-            thisTransform.position = startPos + shakeOffset;
+            thisTransform.position += shakeOffset;
 			
 			yield return 0;
 		}
 		
-		thisTransform.position = startPos;
+		thisTransform.position -= shakeOffset;
         shakeOffset = Vector3.zero;
     }
 }
