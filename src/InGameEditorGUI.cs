@@ -178,7 +178,7 @@ public class InGameEditorGUI : MonoBehaviour
                     string fromTo = string.Empty + movingPlatform.timeFromTo;
                     GUILayout.Label("Time");
                     fromTo = GUILayout.TextField(fromTo, 10);
-                    movingPlatform.timeFromTo = (fromTo == string.Empty ? movingPlatform.timeFromTo : float.Parse(fromTo, CultureInfo.InvariantCulture));
+                    movingPlatform.timeFromTo = (float.TryParse(fromTo, NumberStyles.Float, CultureInfo.InvariantCulture, out float time) ? time : movingPlatform.timeFromTo);
                 }
                 
                 TriggerMovingPlatform triggerMovingPlatform = lastSelectedObject.gameObject.GetComponent<TriggerMovingPlatform>();
@@ -187,7 +187,7 @@ public class InGameEditorGUI : MonoBehaviour
                     string fromTo = string.Empty + triggerMovingPlatform.timeFromTo;
                     GUILayout.Label("Time");
                     fromTo = GUILayout.TextField(fromTo, 10);
-                    triggerMovingPlatform.timeFromTo = (fromTo == string.Empty ? triggerMovingPlatform.timeFromTo : float.Parse(fromTo, CultureInfo.InvariantCulture));
+                    triggerMovingPlatform.timeFromTo = (float.TryParse(fromTo, NumberStyles.Float, CultureInfo.InvariantCulture, out float time) ? time : triggerMovingPlatform.timeFromTo);
                 }
 
 				//delete button
@@ -300,7 +300,7 @@ public class InGameEditorGUI : MonoBehaviour
 		
 		if(snapValueString != string.Empty)
 		{
-			snapValue = (snapValueString == string.Empty ? snapValue : float.Parse(snapValueString, CultureInfo.InvariantCulture));
+			snapValue = (float.TryParse(snapValueString, NumberStyles.Float, CultureInfo.InvariantCulture, out float newSnapValue) ? newSnapValue : snapValue);
 		}
 		
 		GUILayout.EndScrollView();
