@@ -11,7 +11,13 @@ public class LoadPlatformPrefab : MonoBehaviour
 
 	private void Awake()
 	{
+#if UNITY_ANDROID
+		LoadPrefab(android);
+#elif UNITY_IPHONE
+		LoadPrefab(iphone);
+#else
 		LoadPrefab(mac);
+#endif
 	}
 
 	private void LoadPrefab(string prefabName)

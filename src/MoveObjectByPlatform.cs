@@ -10,7 +10,13 @@ public class MoveObjectByPlatform : MonoBehaviour
 
 	private void Awake()
 	{
+#if UNITY_ANDROID
+		MoveByOffset(androidOffset);
+#elif UNITY_IPHONE
+		MoveByOffset(iphoneOffset);
+#else
 		MoveByOffset(macOffset);
+#endif
 	}
 
 	public void MoveByOffset(Vector3 offset)
