@@ -137,6 +137,8 @@ public class JobTests
 		Assert.True(flash && shake);
 		Assert.True(Until(() => ScoreManager.score == 1500, 2));
 		Assert.Empty(All<Barrel>());
+		Do("wait 1");
+		Assert.True(Camera.main.transform.position == new Vector3(0, 0, -10));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -111,11 +112,14 @@ public class RuleTests
 		Host.Open("LevelBuilder");
 		GUI.typed["Snap Value"] = "";
 		Assert.DoesNotContain("console:", Do("click Zombie"));
+		Assert.DoesNotContain("console:", Do("type Snap Value -"));
 		Do("click Snapping", "touch 512 672", "drag 600 600");
 		Assert.Equal(2.75f, Find("Zombie").transform.position.x);
 		Do("click Snapping", "drag 601 601");
 		Assert.Equal(2.5f, Find("Zombie").transform.position.x);
 		Assert.Contains("Files does not exist: ", Do("release", "type Level Name nofile", "click Load Level", "click Yes"));
+		Do("click TriggerMovingPlatform", "touch 512 672", "release");
+		Assert.DoesNotContain("console:", Do("type Time a"));
 	}
 
 	static string[] Saved()
@@ -128,7 +132,14 @@ public class RuleTests
 	public void LevelFileRoundTripsThroughBuilderAndLevelScene()
 	{
 		Host.Open("LevelBuilder");
-		Do("click MovingPlatform", "touch 512 672", "drag 320 448", "release", "type Time 2.5", "type Z 30", "type Level Name leveltest");
+		Do("click MovingPlatform", "touch 512 672", "drag 320 448", "release");
+		Assert.DoesNotContain("console:", Do("type Time a"));
+		Do("type Time 2.5", "type Z 30", "type Level Name leveltest");
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
+		Do("wait 0.1");
+		CultureInfo.CurrentCulture = culture;
 		foreach (string name in new[] { "Player", "ZombieWalk", "TriggerMovingPlatform", "Barrel" })
 			Do("click " + name);
 		LevelSettings settings = All<LevelSettings>().Single();
