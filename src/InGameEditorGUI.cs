@@ -175,19 +175,15 @@ public class InGameEditorGUI : MonoBehaviour
                 MovingPlatform movingPlatform = lastSelectedObject.gameObject.GetComponent<MovingPlatform>();
                 if(movingPlatform)
                 {
-                    string fromTo = string.Empty + movingPlatform.timeFromTo;
                     GUILayout.Label("Time");
-                    fromTo = GUILayout.TextField(fromTo, 10);
-                    movingPlatform.timeFromTo = (float.TryParse(fromTo, NumberStyles.Float, CultureInfo.InvariantCulture, out float time) ? time : movingPlatform.timeFromTo);
+                    movingPlatform.timeFromTo = FloatTextField(movingPlatform.timeFromTo);
                 }
                 
                 TriggerMovingPlatform triggerMovingPlatform = lastSelectedObject.gameObject.GetComponent<TriggerMovingPlatform>();
                 if(triggerMovingPlatform)
                 {
-                    string fromTo = string.Empty + triggerMovingPlatform.timeFromTo;
                     GUILayout.Label("Time");
-                    fromTo = GUILayout.TextField(fromTo, 10);
-                    triggerMovingPlatform.timeFromTo = (float.TryParse(fromTo, NumberStyles.Float, CultureInfo.InvariantCulture, out float time) ? time : triggerMovingPlatform.timeFromTo);
+                    triggerMovingPlatform.timeFromTo = FloatTextField(triggerMovingPlatform.timeFromTo);
                 }
 
 				//delete button
@@ -295,13 +291,7 @@ public class InGameEditorGUI : MonoBehaviour
 		GUILayout.Space(10);
 		snapping = GUILayout.Toggle(snapping, "Snapping");
 		GUILayout.Label("Snap Value");
-		string snapValueString = snapValue + string.Empty;
-		snapValueString = GUILayout.TextField(snapValueString, 10);
-		
-		if(snapValueString != string.Empty)
-		{
-			snapValue = (float.TryParse(snapValueString, NumberStyles.Float, CultureInfo.InvariantCulture, out float newSnapValue) ? newSnapValue : snapValue);
-		}
+		snapValue = FloatTextField(snapValue);
 		
 		GUILayout.EndScrollView();
 		GUI.DragWindow(new Rect(0, 0, 10000, 20));
