@@ -63,28 +63,28 @@ public class MainMenu : MonoBehaviour
 		{
 			instance = this;
 		}
-		theme = PlayerPrefs.GetString("theme");
+		theme = PlayerPrefs.GetString(Prefs.THEME_TO_LOAD);
 		if (theme == null || theme == string.Empty)
 		{
-			theme = "theme_1";
-			PlayerPrefs.SetString("theme", theme);
+			theme = Prefs.THEME1_NAME;
+			PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, theme);
 		}
 		themeBackground.transform.position = Vector3.zero;
 		DeactivateAllPanels();
-		int @int = PlayerPrefs.GetInt("fromGame");
-		if (@int == 1)
+		int fromGame = PlayerPrefs.GetInt(Prefs.FROM_GAME);
+		if (fromGame == 1)
 		{
-			menuState = 2;
+			menuState = MENU_LEVEL_SELECT;
 			themeBackground.active = true;
-			PlayerPrefs.SetInt("fromGame", 0);
+			PlayerPrefs.SetInt(Prefs.FROM_GAME, 0);
 			levelSelectPanel.transform.position = Vector3.zero;
 			levelSelectPanel.SetActiveRecursively(true);
-			int num = PlayerPrefs.GetInt("ltli") % 60;
-			if (num >= 40)
+			int levelInTheme = PlayerPrefs.GetInt(Prefs.LEVEL_TO_LOAD_INDEX) % 60;
+			if (levelInTheme >= 40)
 			{
 				SetCurrenPanel(3);
 			}
-			else if (num >= 20)
+			else if (levelInTheme >= 20)
 			{
 				SetCurrenPanel(2);
 			}
@@ -92,32 +92,32 @@ public class MainMenu : MonoBehaviour
 			{
 				SetCurrenPanel(1);
 			}
-			if (theme == "theme_1")
+			if (theme == Prefs.THEME1_NAME)
 			{
 				SetTheme1();
 			}
-			else if (theme == "theme_2")
+			else if (theme == Prefs.THEME2_NAME)
 			{
 				SetTheme2();
 			}
-			else if (theme == "theme_3")
+			else if (theme == Prefs.THEME3_NAME)
 			{
 				SetTheme3();
 			}
-			else if (theme == "theme_4")
+			else if (theme == Prefs.THEME4_NAME)
 			{
 				SetTheme4();
 			}
 		}
-		else if (@int == 2)
+		else if (fromGame == 2)
 		{
-			menuState = 1;
+			menuState = MENU_THEME;
 			DisplayThemeSelect();
-			PlayerPrefs.SetInt("fromGame", 0);
+			PlayerPrefs.SetInt(Prefs.FROM_GAME, 0);
 		}
 		else
 		{
-			menuState = 0;
+			menuState = MENU_MAIN;
 			SetCurrenPanel(1);
 			iTween.ColorTo(themeBackground.gameObject, defaultTint, 0f);
 			mainPanel.SetActiveRecursively(true);
@@ -131,7 +131,7 @@ public class MainMenu : MonoBehaviour
 		{
 			soundSetting.ToggleState();
 		}
-		SoundManager.PlayMusic(base.gameObject);
+		SoundManager.PlayMusic(gameObject);
 		AdController.ShowAd();
 		UIManager.instance.UnlockInput();
 		yield return new WaitForSeconds(1f);
@@ -156,7 +156,7 @@ public class MainMenu : MonoBehaviour
 
 	private void DisplayThemeSelect()
 	{
-		menuState = 1;
+		menuState = MENU_THEME;
 		themeBackground.active = true;
 		themeSelectPanel.transform.position = Vector3.zero;
 		themeSelectPanel.SetActiveRecursively(true);
@@ -167,7 +167,7 @@ public class MainMenu : MonoBehaviour
 
 	public void ShowMainMenu()
 	{
-		menuState = 0;
+		menuState = MENU_MAIN;
 		SoundManager.PlaySoundFX(buttonPressSound);
 		themeBackground.active = false;
 		themeSelectPanel.SetActiveRecursively(false);
@@ -177,54 +177,54 @@ public class MainMenu : MonoBehaviour
 	public void SetTheme1AndPanel()
 	{
 		chapterNumber = string.Empty;
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_1"));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME1_NAME));
 		SetTheme1();
 	}
 
 	public void SetTheme1Chapter2AndPanel()
 	{
 		chapterNumber = "2";
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_1" + chapterNumber));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME1_NAME + chapterNumber));
 		SetTheme1();
 	}
 
 	public void SetTheme2AndPanel()
 	{
 		chapterNumber = string.Empty;
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_2"));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME2_NAME));
 		SetTheme2();
 	}
 
 	public void SetTheme2Chapter2AndPanel()
 	{
 		chapterNumber = "2";
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_2" + chapterNumber));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME2_NAME + chapterNumber));
 		SetTheme2();
 	}
 
 	public void SetTheme3AndPanel()
 	{
 		chapterNumber = string.Empty;
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_3"));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME3_NAME));
 		SetTheme3();
 	}
 
 	public void SetTheme4AndPanel()
 	{
 		chapterNumber = string.Empty;
-		PlayerPrefs.SetString("chapter", chapterNumber);
+		PlayerPrefs.SetString(Prefs.CHAPTER_NUMBER, chapterNumber);
 		SoundManager.PlaySoundFX(buttonPressSound);
-		SetPanel(PlayerPrefs.GetInt("thmpaneltheme_4"));
+		SetPanel(PlayerPrefs.GetInt(Prefs.THEME_PANEL + Prefs.THEME4_NAME));
 		SetTheme4();
 	}
 
@@ -246,67 +246,67 @@ public class MainMenu : MonoBehaviour
 
 	public void SetTheme1()
 	{
-		theme = "theme_1";
-		PlayerPrefs.SetString("theme", theme);
+		theme = Prefs.THEME1_NAME;
+		PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, theme);
 		iTween.ColorTo(themeBackground.gameObject, greenTint, tintChangeTime);
-		string @string = PlayerPrefs.GetString("chapter");
-		string text = "stupidzombies.stage1";
-		if (@string == "2")
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		string leaderboard = Prefs.THEME1_GAMECENTER_LEADERBOARD;
+		if (chapter == "2")
 		{
-			text = "stupidzombies.chapter2.stage1";
+			leaderboard = Prefs.THEME1_CH2_GAMECENTER_LEADERBOARD;
 		}
-		PlayerPrefs.SetString("gcleaderboard", text);
+		PlayerPrefs.SetString(Prefs.GAMECENTER_LEADERBOARD, leaderboard);
 		SetLevelSelectMenu();
 	}
 
 	public void SetTheme2()
 	{
-		theme = "theme_2";
-		PlayerPrefs.SetString("theme", theme);
+		theme = Prefs.THEME2_NAME;
+		PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, theme);
 		iTween.ColorTo(themeBackground.gameObject, blueTint, tintChangeTime);
-		string text = "stupidzombies.stage2";
-		string @string = PlayerPrefs.GetString("chapter");
-		if (@string == "2")
+		string leaderboard = Prefs.THEME2_GAMECENTER_LEADERBOARD;
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		if (chapter == "2")
 		{
-			text = "stupidzombies.chapter2.stage2";
+			leaderboard = Prefs.THEME2_CH2_GAMECENTER_LEADERBOARD;
 		}
-		PlayerPrefs.SetString("gcleaderboard", text);
+		PlayerPrefs.SetString(Prefs.GAMECENTER_LEADERBOARD, leaderboard);
 		SetLevelSelectMenu();
 	}
 
 	public void SetTheme3()
 	{
-		theme = "theme_3";
-		PlayerPrefs.SetString("theme", theme);
+		theme = Prefs.THEME3_NAME;
+		PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, theme);
 		iTween.ColorTo(themeBackground.gameObject, theme3Tint, tintChangeTime);
-		string @string = PlayerPrefs.GetString("chapter");
-		string text = "stupidzombies.stage3";
-		if (@string == "2")
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		string leaderboard = Prefs.THEME3_GAMECENTER_LEADERBOARD;
+		if (chapter == "2")
 		{
-			text = "stupidzombies.chapter2.stage3";
+			leaderboard = Prefs.THEME3_CH2_GAMECENTER_LEADERBOARD;
 		}
-		PlayerPrefs.SetString("gcleaderboard", text);
+		PlayerPrefs.SetString(Prefs.GAMECENTER_LEADERBOARD, leaderboard);
 		SetLevelSelectMenu();
 	}
 
 	public void SetTheme4()
 	{
-		theme = "theme_4";
-		PlayerPrefs.SetString("theme", theme);
+		theme = Prefs.THEME4_NAME;
+		PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, theme);
 		iTween.ColorTo(themeBackground.gameObject, theme4Tint, tintChangeTime);
-		string @string = PlayerPrefs.GetString("chapter");
-		string text = "stupidzombies.stage4";
-		if (@string == "2")
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		string leaderboard = Prefs.THEME4_GAMECENTER_LEADERBOARD;
+		if (chapter == "2")
 		{
-			text = "stupidzombies.chapter2.stage4";
+			leaderboard = Prefs.THEME4_CH2_GAMECENTER_LEADERBOARD;
 		}
-		PlayerPrefs.SetString("gcleaderboard", text);
+		PlayerPrefs.SetString(Prefs.GAMECENTER_LEADERBOARD, leaderboard);
 		SetLevelSelectMenu();
 	}
 
 	private void SetLevelSelectMenu()
 	{
-		menuState = 2;
+		menuState = MENU_LEVEL_SELECT;
 		levelSelectPanel.transform.position = Vector3.zero;
 		themeSelectPanel.SetActiveRecursively(false);
 		levelSelectPanel.SetActiveRecursively(true);
@@ -333,24 +333,24 @@ public class MainMenu : MonoBehaviour
 	{
 		SoundManager.PlaySoundFX(buttonPressSound);
 		panelCurrentLevel.SetActiveRecursively(false);
-		int num = 1;
+		int panelNumber = 1;
 		if (panelCurrentLevel == panelLevels1)
 		{
 			SetCurrenPanel(2);
-			num = 2;
+			panelNumber = 2;
 		}
 		else if (panelCurrentLevel == panelLevels2)
 		{
 			SetCurrenPanel(3);
-			num = 3;
+			panelNumber = 3;
 		}
 		else
 		{
-			num = 3;
+			panelNumber = 3;
 		}
 		panelCurrentLevel.SetActiveRecursively(true);
-		string @string = PlayerPrefs.GetString("chapter");
-		PlayerPrefs.SetInt("thmpanel" + theme + @string, num);
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		PlayerPrefs.SetInt(Prefs.THEME_PANEL + theme + chapter, panelNumber);
 		levelSelectLeft.active = true;
 		levelSelectRight.active = true;
 		if (panelCurrentLevel == panelLevels3)
@@ -363,24 +363,24 @@ public class MainMenu : MonoBehaviour
 	{
 		SoundManager.PlaySoundFX(buttonPressSound);
 		panelCurrentLevel.SetActiveRecursively(false);
-		int num = 1;
+		int panelNumber = 1;
 		if (panelCurrentLevel == panelLevels3)
 		{
 			SetCurrenPanel(2);
-			num = 2;
+			panelNumber = 2;
 		}
 		else if (panelCurrentLevel == panelLevels2)
 		{
-			num = 1;
+			panelNumber = 1;
 			SetCurrenPanel(1);
 		}
 		else
 		{
-			num = 1;
+			panelNumber = 1;
 		}
 		panelCurrentLevel.SetActiveRecursively(true);
-		string @string = PlayerPrefs.GetString("chapter");
-		PlayerPrefs.SetInt("thmpanel" + theme + @string, num);
+		string chapter = PlayerPrefs.GetString(Prefs.CHAPTER_NUMBER);
+		PlayerPrefs.SetInt(Prefs.THEME_PANEL + theme + chapter, panelNumber);
 		levelSelectLeft.active = true;
 		levelSelectRight.active = true;
 		if (panelCurrentLevel == panelLevels1)
@@ -394,12 +394,12 @@ public class MainMenu : MonoBehaviour
 		if (soundSetting.StateNum == 0)
 		{
 			SoundManager.SetMusic(true);
-			SoundManager.PlayMusic(base.gameObject);
+			SoundManager.PlayMusic(gameObject);
 			SoundManager.SetSoundFX(true);
 		}
 		else
 		{
-			SoundManager.StopMusic(base.gameObject);
+			SoundManager.StopMusic(gameObject);
 			SoundManager.SetMusic(false);
 			SoundManager.SetSoundFX(false);
 		}
@@ -452,12 +452,12 @@ public class MainMenu : MonoBehaviour
 		{
 			switch (menuState)
 			{
-			case 0:
+			case MENU_MAIN:
 				break;
-			case 1:
+			case MENU_THEME:
 				ShowMainMenu();
 				break;
-			case 2:
+			case MENU_LEVEL_SELECT:
 				ShowThemeSelect();
 				break;
 			}
