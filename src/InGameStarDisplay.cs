@@ -10,8 +10,8 @@ public class InGameStarDisplay : MonoBehaviour
 	
 	void Start () 
 	{
-        levelIndex = PlayerPrefs.GetInt("ltli");
-        starCount = SavePlayerData.GetInt("lvstars" + levelIndex);        
+        levelIndex = PlayerPrefs.GetInt(Prefs.LEVEL_TO_LOAD_INDEX);
+        starCount = SavePlayerData.GetInt(Prefs.LEVEL_STAR_COUNT + levelIndex);        
         SetStars();
 	}
     

@@ -10,8 +10,8 @@ public class MainMenuStar : MonoBehaviour
 
 	public void SetStars(int levelIndex)
 	{
-		int @int = SavePlayerData.GetInt("lvstars" + levelIndex);
-		if (@int > 2)
+		int starCount = SavePlayerData.GetInt(Prefs.LEVEL_STAR_COUNT + levelIndex);
+		if (starCount > 2)
 		{
 			star3.PlayAnim("star");
 		}
@@ -19,7 +19,7 @@ public class MainMenuStar : MonoBehaviour
 		{
 			star3.PlayAnim("nostar");
 		}
-		if (@int > 1)
+		if (starCount > 1)
 		{
 			star2.PlayAnim("star");
 		}
@@ -27,7 +27,7 @@ public class MainMenuStar : MonoBehaviour
 		{
 			star2.PlayAnim("nostar");
 		}
-		if (@int > 0)
+		if (starCount > 0)
 		{
 			star1.PlayAnim("star");
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ThemeButton : MonoBehaviour
 {
-	public string themeName = "theme_1";
+	public string themeName = Prefs.THEME1_NAME;
 
 	public SpriteText totalScore;
 
@@ -24,30 +24,30 @@ public class ThemeButton : MonoBehaviour
 
 	private void Awake()
 	{
-		thisButton = base.gameObject.GetComponent<UIButton>();
-		if (themeName == "theme_2")
+		thisButton = GetComponent<UIButton>();
+		if (themeName == Prefs.THEME2_NAME)
 		{
-			themeScoreID = "t2total" + chapterString;
-			themeStarsID = "t2stars" + chapterString;
-			PlayerPrefs.SetInt("t2needed" + chapterString, starUnlockCount);
+			themeScoreID = Prefs.THEME2_TOTAL_SCORE + chapterString;
+			themeStarsID = Prefs.THEME2_TOTAL_STARS + chapterString;
+			PlayerPrefs.SetInt(Prefs.THEME2_STARS_NEED + chapterString, starUnlockCount);
 		}
-		else if (themeName == "theme_3")
+		else if (themeName == Prefs.THEME3_NAME)
 		{
-			themeScoreID = "t3total" + chapterString;
-			themeStarsID = "t3stars" + chapterString;
-			PlayerPrefs.SetInt("t3needed" + chapterString, starUnlockCount);
+			themeScoreID = Prefs.THEME3_TOTAL_SCORE + chapterString;
+			themeStarsID = Prefs.THEME3_TOTAL_STARS + chapterString;
+			PlayerPrefs.SetInt(Prefs.THEME3_STARS_NEED + chapterString, starUnlockCount);
 		}
-		else if (themeName == "theme_4")
+		else if (themeName == Prefs.THEME4_NAME)
 		{
-			themeScoreID = "t4total" + chapterString;
-			themeStarsID = "t4stars" + chapterString;
-			PlayerPrefs.SetInt("t4needed" + chapterString, starUnlockCount);
+			themeScoreID = Prefs.THEME4_TOTAL_SCORE + chapterString;
+			themeStarsID = Prefs.THEME4_TOTAL_STARS + chapterString;
+			PlayerPrefs.SetInt(Prefs.THEME4_STARS_NEED + chapterString, starUnlockCount);
 		}
-		else if (themeName == "theme_1")
+		else if (themeName == Prefs.THEME1_NAME)
 		{
-			PlayerPrefs.SetInt("t1needed" + chapterString, starUnlockCount);
-			themeScoreID = "t1total" + chapterString;
-			themeStarsID = "t1stars" + chapterString;
+			PlayerPrefs.SetInt(Prefs.THEME1_STARS_NEED + chapterString, starUnlockCount);
+			themeScoreID = Prefs.THEME1_TOTAL_SCORE + chapterString;
+			themeStarsID = Prefs.THEME1_TOTAL_STARS + chapterString;
 		}
 		SetTotalText();
 	}
@@ -64,7 +64,7 @@ public class ThemeButton : MonoBehaviour
 
 	public void SetThemeButton()
 	{
-		totalStarCount = SavePlayerData.GetInt("t1stars" + chapterString) + SavePlayerData.GetInt("t2stars" + chapterString) + SavePlayerData.GetInt("t3stars" + chapterString) + SavePlayerData.GetInt("t4stars" + chapterString);
+		totalStarCount = SavePlayerData.GetInt(Prefs.THEME1_TOTAL_STARS + chapterString) + SavePlayerData.GetInt(Prefs.THEME2_TOTAL_STARS + chapterString) + SavePlayerData.GetInt(Prefs.THEME3_TOTAL_STARS + chapterString) + SavePlayerData.GetInt(Prefs.THEME4_TOTAL_STARS + chapterString);
 		if (totalStarCount < starUnlockCount)
 		{
 			thisButton.controlIsEnabled = false;

@@ -176,7 +176,7 @@ public class Zombie : MonoBehaviour
 				//the neck/torso joint, destroy it
 				Destroy(headJoint);                				
 				if (bloodParticle) { bloodParticle.PlayParticleEffect(); }
-				ScoreManager.AddToScore(2000, 
+				ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE_HEADSHOT, 
 					explosionPos, true);
 			}
 			else if (!projectileKill)
@@ -187,13 +187,13 @@ public class Zombie : MonoBehaviour
 					if (bloodParticle) { bloodParticle.PlayParticleEffect(); }					
 				}
 				SoundManager.PlaySoundFX(gameObject);
-				ScoreManager.AddToScore(1500, 
+				ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE_OBJECTHIT, 
 					explosionPos, true);
 			} 
 			else
 			{
 				SoundManager.PlaySoundFX(gameObject);
-				ScoreManager.AddToScore(1000, 
+				ScoreManager.AddToScore(Prefs.SCORE_ZOMBIE, 
 					explosionPos, true);
 			}
 			
