@@ -5,7 +5,7 @@ public class Explosion : MonoBehaviour
 {
     IEnumerator Start()
     {
-        Transform thisTransform = Camera.main.transform;
+        Transform cameraTransform = Camera.main.transform;
         Vector3 shakeOffset = Vector3.zero;
         float shakeTime = 0.5f;
         float shakeAmount = 0.2f;
@@ -14,15 +14,15 @@ public class Explosion : MonoBehaviour
 
 		while(shakeTime > 0)
 		{
-            thisTransform.position -= shakeOffset;
+            cameraTransform.position -= shakeOffset;
             shakeOffset = Random.insideUnitSphere * shakeAmount;
             shakeTime -= Time.deltaTime;
-            thisTransform.position += shakeOffset;
+            cameraTransform.position += shakeOffset;
 			
 			yield return 0;
 		}
 		
-		thisTransform.position -= shakeOffset;
+		cameraTransform.position -= shakeOffset;
         shakeOffset = Vector3.zero;
     }
 }

@@ -6,10 +6,10 @@ public class ScaleBackground : MonoBehaviour
 	private IEnumerator Start()
 	{
 		yield return 0;
-		float scale = (float)Screen.width / ((float)Screen.height * 1f);
-		if (scale > 1.62f)
+		float aspect = (float)Screen.width / Screen.height;
+		if (aspect > 1.62f)
 		{
-			base.transform.localScale *= 1.15f;
+			transform.localScale *= 1.15f;
 		}
 	}
 }

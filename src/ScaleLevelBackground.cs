@@ -12,8 +12,8 @@ public class ScaleLevelBackground : MonoBehaviour
 
 	private void Awake()
 	{
-		float num = (float)Screen.width / ((float)Screen.height * 1f);
-		if (num > 1.62f)
+		float aspect = (float)Screen.width / Screen.height;
+		if (aspect > 1.62f)
 		{
 			Vector3 position = leftObject.position;
 			position.x = -16.18f;
