@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class LoadPlatformPrefab : MonoBehaviour
@@ -24,9 +23,8 @@ public class LoadPlatformPrefab : MonoBehaviour
 	{
 		if (prefabName != string.Empty)
 		{
-			UnityEngine.Object original = Resources.Load(prefabName);
-			GameObject gameObject = UnityEngine.Object.Instantiate(original, base.transform.position, base.transform.rotation) as GameObject;
-			gameObject.transform.parent = base.transform.parent;
+			GameObject platformObject = Instantiate(Resources.Load(prefabName), transform.position, transform.rotation) as GameObject;
+			platformObject.transform.parent = transform.parent;
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MainMenuLoadBackground : MonoBehaviour
@@ -9,18 +8,16 @@ public class MainMenuLoadBackground : MonoBehaviour
 
 	private void Awake()
 	{
-		base.transform.position = Vector3.zero;
-		GameObject gameObject;
+		transform.position = Vector3.zero;
+		GameObject background;
 		if (App.IsSmallScreen())
 		{
-			UnityEngine.Object original = Resources.Load(smallBackground);
-			gameObject = (UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject);
+			background = Instantiate(Resources.Load(smallBackground), Vector3.zero, Quaternion.identity) as GameObject;
 		}
 		else
 		{
-			UnityEngine.Object original2 = Resources.Load(largeBackground);
-			gameObject = (UnityEngine.Object.Instantiate(original2, Vector3.zero, Quaternion.identity) as GameObject);
+			background = Instantiate(Resources.Load(largeBackground), Vector3.zero, Quaternion.identity) as GameObject;
 		}
-		gameObject.transform.parent = base.transform;
+		background.transform.parent = transform;
 	}
 }

@@ -21,8 +21,6 @@ public class MoveObjectByPlatform : MonoBehaviour
 
 	public void MoveByOffset(Vector3 offset)
 	{
-		Vector3 position = base.transform.position;
-		position += offset;
-		base.transform.position = position;
+		transform.position += offset;
 	}
 }

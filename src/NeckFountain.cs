@@ -7,12 +7,12 @@ public class NeckFountain : MonoBehaviour
 
 	private void Awake()
 	{
-		pe = base.gameObject.GetComponent<ParticleEmitter>();
+		pe = GetComponent<ParticleEmitter>();
 	}
 
 	public void PlayParticleEffect()
 	{
-		base.StartCoroutine(DoPlay());
+		StartCoroutine(DoPlay());
 	}
 
 	private IEnumerator DoPlay()

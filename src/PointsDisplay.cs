@@ -1,16 +1,15 @@
-using System;
 using UnityEngine;
 
 public class PointsDisplay : MonoBehaviour
 {
 	private void Awake()
 	{
-		base.gameObject.transform.localScale = Vector3.zero;
+		transform.localScale = Vector3.zero;
 	}
 
 	private void Start()
 	{
-		iTween.ScaleTo(base.gameObject, Vector3.one, 0.5f);
+		iTween.ScaleTo(gameObject, Vector3.one, 0.5f);
 		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
 		{
 			"scale",
@@ -26,6 +25,6 @@ public class PointsDisplay : MonoBehaviour
 
 	public void DestroyPoints()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Projectile : MonoBehaviour
@@ -28,20 +27,20 @@ public class Projectile : MonoBehaviour
 	private void Start()
 	{
 		collideCount = 0;
-		thisTransform = base.transform;
-		thisRigidbody = base.rigidbody;
+		thisTransform = transform;
+		thisRigidbody = rigidbody;
 	}
 
 	public void PlayFireSound()
 	{
-		SoundManager.PlaySoundFX(base.gameObject);
+		SoundManager.PlaySoundFX(gameObject);
 	}
 
 	private void OnCollisionEnter(Collision collision)
 	{
 		if (collision.gameObject.layer != 8)
 		{
-			UnityEngine.Object.Instantiate(bouncePrefab, base.transform.position, Quaternion.identity);
+			Instantiate(bouncePrefab, transform.position, Quaternion.identity);
 		}
 		if (Time.time > nextCollisionTime)
 		{
@@ -61,7 +60,7 @@ public class Projectile : MonoBehaviour
 			tail.transform.parent = null;
 		}
 		ProjectileManager.RemoveLiveProjectile(this);
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	private void LateUpdate()
@@ -69,6 +68,6 @@ public class Projectile : MonoBehaviour
 		vel = (newVel = thisRigidbody.velocity);
 		thisRigidbody.velocity = newVel.normalized * projectileSpeed;
 		vel.z = 0f;
-		thisTransform.LookAt(base.transform.position + vel);
+		thisTransform.LookAt(transform.position + vel);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -17,24 +16,24 @@ public class ProjectileBuck : Projectile
 	private void Start()
 	{
 		collideCount = 0;
-		thisTransform = base.transform;
-		thisRigidbody = base.rigidbody;
+		thisTransform = transform;
+		thisRigidbody = rigidbody;
 		StartCoroutine(DoFire());
 	}
 
 	private IEnumerator DoFire()
 	{
-		while (base.rigidbody.velocity == Vector3.zero)
+		while (rigidbody.velocity == Vector3.zero)
 		{
 			yield return 0;
 		}
-		p1 = (UnityEngine.Object.Instantiate(projectilePrefab, base.transform.position, Quaternion.identity) as Projectile);
+		p1 = Instantiate(projectilePrefab, transform.position, Quaternion.identity) as Projectile;
 		ProjectileManager.liveProjectiles.Add(p1);
-		dir1 = base.rigidbody.velocity.normalized;
+		dir1 = rigidbody.velocity.normalized;
 		dir1 = Quaternion.AngleAxis(12.5f, Vector3.forward) * dir1;
-		p2 = (UnityEngine.Object.Instantiate(projectilePrefab, base.transform.position, Quaternion.identity) as Projectile);
+		p2 = Instantiate(projectilePrefab, transform.position, Quaternion.identity) as Projectile;
 		ProjectileManager.liveProjectiles.Add(p2);
-		dir2 = base.rigidbody.velocity.normalized;
+		dir2 = rigidbody.velocity.normalized;
 		dir2 = Quaternion.AngleAxis(-12.5f, Vector3.forward) * dir2;
 		p1.rigidbody.AddForce(dir1 * 15000f);
 		p2.rigidbody.AddForce(dir2 * 15000f);
