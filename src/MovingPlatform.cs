@@ -13,17 +13,8 @@ public class MovingPlatform : LevelSaveable
 	public override void Startup()
 	{
 		pos2 = position2.position;
-		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"position",
-			pos2,
-			"time",
-			timeFromTo,
-			"looptype",
-			iTween.LoopType.pingPong,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.MoveTo(gameObject, iTween.Hash("position", pos2, "time", timeFromTo,
+			"looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
 	}
 
 	public override Hashtable GetSaveData()

@@ -10,17 +10,8 @@ public class PointsDisplay : MonoBehaviour
 	private void Start()
 	{
 		iTween.ScaleTo(gameObject, Vector3.one, 0.5f);
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"scale",
-			Vector3.zero,
-			"time",
-			1f,
-			"delay",
-			2f,
-			"oncomplete",
-			"DestroyPoints"
-		}));
+		iTween.ScaleTo(gameObject, iTween.Hash("scale", Vector3.zero, "time", 1f, "delay", 2f,
+			"oncomplete", "DestroyPoints"));
 	}
 
 	public void DestroyPoints()
