@@ -18,7 +18,7 @@ static class Play
 	}
 
 	// a level object entry of the builder's file format
-	public static string O(string name, float x, float y, string more = "")
+	public static string Entry(string name, float x, float y, string more = "")
 	{
 		return FormattableString.Invariant($"{{\"name\":\"{name}\",\"posx\":{x},\"posy\":{y},\"posz\":0,\"rotz\":0{more}}}");
 	}
@@ -31,7 +31,7 @@ static class Play
 	// writes the level file leveltest: a Player at (-11, -6) and the given objects
 	public static void Write(string projectile, int shots, params string[] objects)
 	{
-		File.WriteAllText(Scenes.Dir + "/StupidZombieLevelBuilder/Levels/leveltest", "[" + O("Player", -11, -6) + ","
+		File.WriteAllText(Scenes.Dir + "/StupidZombieLevelBuilder/Levels/leveltest", "[" + Entry("Player", -11, -6) + ","
 			+ string.Join(",", objects) + $",{{\"shots\":{shots},\"projectile\":\"{projectile}\",\"twoStarScore\":4000,\"threeStarScore\":8000}}]");
 	}
 

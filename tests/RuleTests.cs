@@ -5,13 +5,13 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The rules and error paths that the jobs rest on.
+// The rules and error paths that gameplay rests on.
 public class RuleTests
 {
 	[Fact]
 	public void ZombieKillRules()
 	{
-		Level("Bullet", 1, O("Zombie", 4, -6), O("ArmoredZombie", 0, 8), O("Zombie", -8, 8));
+		Level("Bullet", 1, Entry("Zombie", 4, -6), Entry("ArmoredZombie", 0, 8), Entry("Zombie", -8, 8));
 		Zombie zombie = Find("Zombie").GetComponent<Zombie>(), armored = Find("ArmoredZombie").GetComponent<Zombie>();
 		Vector3 at = zombie.transform.position;
 		Assert.False(zombie.KillZombie(25, Vector3.forward, at, true, true));
@@ -31,7 +31,7 @@ public class RuleTests
 	[Fact]
 	public void GrenadeKillsWalkingAndArmoredZombiesByExplosion()
 	{
-		Level("Grenade", 1, O("ArmoredZombie", 4, -6), O("ZombieWalk", 6.5f, -6, Pos2(10, -6, 1)), O("Zombie", 0, 5));
+		Level("Grenade", 1, Entry("ArmoredZombie", 4, -6), Entry("ZombieWalk", 6.5f, -6, Pos2(10, -6, 1)), Entry("Zombie", 0, 5));
 		Do("wait 0.5");
 		Fire(4, -6);
 		Assert.True(Until(() => ScoreManager.score == 3000, 2));
@@ -43,7 +43,7 @@ public class RuleTests
 	[Fact]
 	public void BuckshotSplitsInThree()
 	{
-		Level("Buckshot", 1, O("Zombie", 0, 5));
+		Level("Buckshot", 1, Entry("Zombie", 0, 5));
 		Fire(0, -6);
 		Do("wait 0.1");
 		Assert.Equal(3, All<Projectile>().Length);
@@ -53,7 +53,7 @@ public class RuleTests
 	[Fact]
 	public void BulletDiesAfterTenHitsAndTheLevelFails()
 	{
-		Level("Bullet", 1, O("Zombie", 10, -6));
+		Level("Bullet", 1, Entry("Zombie", 10, -6));
 		Fire(-11, 5);
 		Do("wait 7");
 		Assert.Single(All<Projectile>());
@@ -63,7 +63,7 @@ public class RuleTests
 
 	static void Complete(int shots)
 	{
-		Write("Bullet", shots, O("Zombie", 4, -6));
+		Write("Bullet", shots, Entry("Zombie", 4, -6));
 		Do("scene leveltest", "wait 0.5");
 		Fire(4, -6);
 		Assert.True(Until(() => Find("CompletePanel"), 3));

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// One short test a job of the game, played from the host's scenes.
-public class JobTests
+// One short test for each thing a player or a level designer does, played from the host's scenes.
+public class GameplayTests
 {
 	[Fact]
 	public void MenuGoesFromMainToThemeToLevelPagesAndBack()
@@ -73,7 +73,7 @@ public class JobTests
 		Host.Open("MainMenu", 1920, 1080);
 		Do("wait 0.1");
 		Assert.Equal(1.15f, Find("MenuBackground").transform.localScale.x, 3);
-		Level("Bullet", 1, O("ZombieWalk", 0, -6, Pos2(4, -6, 1)));
+		Level("Bullet", 1, Entry("ZombieWalk", 0, -6, Pos2(4, -6, 1)));
 		Host.Open("leveltest", 1920, 1080);
 		Assert.Equal(16.18f, Find("Right").transform.position.x, 3);
 		Host.Open("leveltest", 480, 320);
@@ -85,7 +85,7 @@ public class JobTests
 	[Fact]
 	public void TouchFiresTowardsItUntilShotsRunOut()
 	{
-		Level("Bullet", 2, O("Zombie", 10, 5));
+		Level("Bullet", 2, Entry("Zombie", 10, 5));
 		Fire(0, -6);
 		Projectile bullet = All<Projectile>().Single();
 		Do("wait 0.1");
@@ -100,7 +100,7 @@ public class JobTests
 	[Fact]
 	public void BodyHitScoresAThousandAndShowsThePoints()
 	{
-		Level("Bullet", 1, O("Zombie", 4, -6), O("Zombie", 10, 5));
+		Level("Bullet", 1, Entry("Zombie", 4, -6), Entry("Zombie", 10, 5));
 		Fire(4, -6);
 		Assert.True(Until(() => ScoreManager.score > 0, 2));
 		Assert.Equal(1000, ScoreManager.score);
@@ -112,7 +112,7 @@ public class JobTests
 	[Fact]
 	public void WalkingZombieWalksTurnsAndFallsAsRagdoll()
 	{
-		Level("Bullet", 1, O("ZombieWalk", 0, -6, Pos2(4, -6, 1)), O("Zombie", 10, 5));
+		Level("Bullet", 1, Entry("ZombieWalk", 0, -6, Pos2(4, -6, 1)), Entry("Zombie", 10, 5));
 		ZombieWalk walker = Find("ZombieWalk").GetComponent<ZombieWalk>();
 		Do("wait 0.2");
 		Assert.True(walker.ps.reversed);
@@ -129,7 +129,7 @@ public class JobTests
 	[Fact]
 	public void BarrelChainKillsShakesAndFlashes()
 	{
-		Level("Bullet", 1, O("Barrel", 4, -6), O("Barrel", 7, -6), O("Zombie", 10, -6), O("Zombie", 10, 5));
+		Level("Bullet", 1, Entry("Barrel", 4, -6), Entry("Barrel", 7, -6), Entry("Zombie", 10, -6), Entry("Zombie", 10, 5));
 		Do("wait 0.5");
 		Fire(4, -6);
 		bool flash = false, shake = false;
@@ -144,7 +144,7 @@ public class JobTests
 	[Fact]
 	public void CratesStopBulletsBreakableBreaksAndTheLevelFails()
 	{
-		Level("Bullet", 2, O("CrateBreakable", 0, -6), O("Crate", -11, 0), O("Zombie", 10, -6));
+		Level("Bullet", 2, Entry("CrateBreakable", 0, -6), Entry("Crate", -11, 0), Entry("Zombie", 10, -6));
 		Fire(4, -6);
 		Assert.True(Until(() => Find("CrateBits(Clone)"), 2));
 		Assert.False(Find("CrateBreakable"));
@@ -158,8 +158,8 @@ public class JobTests
 	[Fact]
 	public void MovingPlatformPingPongsAndSwitchMovesItsPlatformOnce()
 	{
-		Level("Bullet", 1, O("MovingPlatform", 0, 0, Pos2(4, 0, 1)), O("Zombie", 10, 5),
-			O("TriggerMovingPlatform", 0, 6, Pos2(0, 8, 0.5f) + ",\"trigx\":-11,\"trigy\":0,\"trigz\":0"));
+		Level("Bullet", 1, Entry("MovingPlatform", 0, 0, Pos2(4, 0, 1)), Entry("Zombie", 10, 5),
+			Entry("TriggerMovingPlatform", 0, 6, Pos2(0, 8, 0.5f) + ",\"trigx\":-11,\"trigy\":0,\"trigz\":0"));
 		Transform platform = Find("MovingPlatform").transform, trigger = Find("TriggerMovingPlatform").transform;
 		Do("wait 1");
 		Assert.Equal(4, platform.position.x, 1);
@@ -175,7 +175,7 @@ public class JobTests
 	[Fact]
 	public void LastZombieCompletesTheLevelWithStarsAndSavedResults()
 	{
-		Level("Bullet", 3, O("Zombie", 4, -6));
+		Level("Bullet", 3, Entry("Zombie", 4, -6));
 		PlayerPrefs.SetInt("ltli", 5);
 		Do("wait 0.5");
 		Fire(4, -6);
@@ -207,7 +207,7 @@ public class JobTests
 	[Fact]
 	public void LevelSceneStartsItsObjectsAndAllowsShooting()
 	{
-		Level("Bullet", 1, O("MovingPlatform", 0, 0, Pos2(4, 0, 1)));
+		Level("Bullet", 1, Entry("MovingPlatform", 0, 0, Pos2(4, 0, 1)));
 		Assert.True(ProjectileManager.canShootBullet);
 		Assert.True(Find("theme_1(Clone)"));
 		Assert.NotNull(Find("MovingPlatform").GetComponent<iTween>());
