@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Host
 {
-    static List<string> con = new List<string>();
+    static List<string> consoleLines = new List<string>();
 
     public static string Open(string scene, int width = 1024, int height = 768) => Run(() =>
     {
@@ -48,18 +48,18 @@ public static class Host
                 case "touch": Input.mouseDown = true; goto case "drag";
                 case "drag":
                     Input.mouseHeld = true;
-                    Input.mousePosition = new Vector3(N(p[0]), N(p[1]), 0);
+                    Input.mousePosition = new Vector3(Number(p[0]), Number(p[1]), 0);
                     return Run(() => Frames(1));
                 case "release": Input.mouseUp = true; Input.mouseHeld = false; return Run(() => Frames(1));
-                case "wait": return Run(() => Frames((int)Math.Ceiling(N(r) * 60)));
+                case "wait": return Run(() => Frames((int)Math.Ceiling(Number(r) * 60)));
             }
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { return "bad action: " + action; }
         return "unknown action: " + action;
     }
 
-    static float N(string s) => float.Parse(s, CultureInfo.InvariantCulture);
-    static string F(float f) => (Math.Round(f, 1) + 0).ToString(CultureInfo.InvariantCulture);
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static string Format(float f) => (Math.Round(f, 1) + 0).ToString(CultureInfo.InvariantCulture);
 
     static void Frames(int n)
     {
@@ -73,13 +73,13 @@ public static class Host
         var o = Console.Out; var sw = new StringWriter();
         Console.SetOut(sw);
         try { a(); } finally { Console.SetOut(o); }
-        con = sw.ToString().Split('\n').Select(l => l.TrimEnd()).Where(l => l != "").ToList();
+        consoleLines = sw.ToString().Split('\n').Select(l => l.TrimEnd()).Where(l => l != "").ToList();
         return Screen();
     }
 
     public static string Screen()
     {
-        var o = new List<string> { "scene " + Scenes.current + ", time " + F(Time.time) };
+        var o = new List<string> { "scene " + Scenes.current + ", time " + Format(Time.time) };
         foreach (var d in GUI.drawn)
             if (d.StartsWith("window ") || o.Count == 1) o.Add(d);
             else o[o.Count - 1] += " | " + d;
@@ -89,30 +89,30 @@ public static class Host
         {
             var c = Camera.main.transform.position;
             o.Add("score " + ScoreManager.score + ", shots " + ProjectileManager.shotsLeft + ", zombies " + ZombieManager.GetZombieCount()
-                + ", camera " + F(c.x) + "," + F(c.y) + (LevelBackground.instance.flash.active ? ", flash" : ""));
+                + ", camera " + Format(c.x) + "," + Format(c.y) + (LevelBackground.instance.flash.active ? ", flash" : ""));
         }
         int n = Gizmos.drawn.Count(d => d.StartsWith("line"));
         if (Gizmos.drawn.Count > 0) o.Add("gizmos: " + n + " lines" + string.Concat(Gizmos.drawn.Where(d => !d.StartsWith("line")).Select(d => "; " + d)));
-        o.AddRange(con.Select(l => "console: " + l));
+        o.AddRange(consoleLines.Select(l => "console: " + l));
         o.AddRange(Application.openedURLs.Select(u => "url: " + u));
         return string.Join("\n", o);
     }
 
-    static bool Pos(GameObject g) => g.GetComponent<LevelSaveable>() || g.GetComponent<Zombie>() || g.GetComponent<Projectile>() || g.name.EndsWith("(Clone)");
-    static bool Deep(GameObject g) => Pos(g) || g.GetComponent<LevelButton>() || g.GetComponent<ThemeButton>() || g.GetComponent<MainMenuStar>() || g.GetComponent<InGameStarDisplay>();
+    static bool ShowsPosition(GameObject g) => g.GetComponent<LevelSaveable>() || g.GetComponent<Zombie>() || g.GetComponent<Projectile>() || g.name.EndsWith("(Clone)");
+    static bool ShowsChildren(GameObject g) => ShowsPosition(g) || g.GetComponent<LevelButton>() || g.GetComponent<ThemeButton>() || g.GetComponent<MainMenuStar>() || g.GetComponent<InGameStarDisplay>();
 
     static bool Folded(GameObject g)
     {
-        for (var t = g.transform.parent; t; t = t.parent) if (Deep(t.gameObject)) return true;
+        for (var t = g.transform.parent; t; t = t.parent) if (ShowsChildren(t.gameObject)) return true;
         return false;
     }
 
     static string Line(GameObject g)
     {
-        var t = g.transform; bool deep = Deep(g);
-        bool pos = Pos(g);
+        var t = g.transform; bool deep = ShowsChildren(g);
+        bool pos = ShowsPosition(g);
         string s = g.name, stars = "";
-        if (pos) s += " " + F(t.position.x) + "," + F(t.position.y) + (F(t.eulerAngles.z) != "0" ? " rot " + F(t.eulerAngles.z) : "");
+        if (pos) s += " " + Format(t.position.x) + "," + Format(t.position.y) + (Format(t.eulerAngles.z) != "0" ? " rot " + Format(t.eulerAngles.z) : "");
         int len = s.Length;
         foreach (var x in deep ? g.GetComponentsInChildren<SpriteText>() : new[] { g.GetComponent<SpriteText>() })
             if (x) s += " \"" + x.Text + "\"";
@@ -125,13 +125,13 @@ public static class Host
         var b = g.GetComponent<UIButton>();
         if (b) s += b is UIStateToggleBtn tg ? " toggle " + tg.StateNum : b.controlIsEnabled ? " button" : " button disabled";
         var tb = g.GetComponent<ThemeButton>();
-        if (tb) s += ", star at x " + F(tb.star.sprite.transform.position.x);
+        if (tb) s += ", star at x " + Format(tb.star.sprite.transform.position.x);
         var z = g.GetComponent<Zombie>();
         if (z && z.hasArmor) s += (z.helmet.isKinematic ? " helmet" : "") + (z.staticArmor.active ? " armour" : "");
         if (pos && g.layer == 10 && !z && !g.GetComponent<ZombieWalk>()) s += " dead";
-        if (g.name == "ThemeBackground") { var c = g.renderer.material.color; s += " colour " + F(c.r) + "," + F(c.g) + "," + F(c.b); }
+        if (g.name == "ThemeBackground") { var c = g.renderer.material.color; s += " colour " + Format(c.r) + "," + Format(c.g) + "," + Format(c.b); }
         if (g.GetComponent<MainMenu>()) s += g.audio.isPlaying ? " music playing" : " music stopped";
-        if (g.GetComponent<ScaleBackground>()) s += " scale " + F(t.localScale.x);
+        if (g.GetComponent<ScaleBackground>()) s += " scale " + Format(t.localScale.x);
         return pos || s.Length > len || g.name.EndsWith("Panel") ? s : null;
     }
 }

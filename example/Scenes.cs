@@ -6,11 +6,11 @@ using UnityEngine;
 
 public static class Scenes
 {
-    public static string Dir = Path.GetDirectoryName(Here()), current;
+    public static string Dir = Path.GetDirectoryName(SourceFile()), current;
     public static bool loaded;
-    static bool reg;
-    static string Here([CallerFilePath] string f = "") => f;
-    static GameObject P(string n) => (GameObject)Resources.Load(n);
+    static bool prefabsBuilt;
+    static string SourceFile([CallerFilePath] string f = "") => f;
+    static GameObject Prefab(string n) => (GameObject)Resources.Load(n);
 
     static GameObject Make(string n, GameObject p = null, float x = 0, float y = 0, int layer = 0)
     {
@@ -43,11 +43,11 @@ public static class Scenes
 
     static Rigidbody Body(GameObject g, bool kin) => Add<Rigidbody>(g, r => r.isKinematic = kin);
     static PackedSprite Sprite(GameObject g) => Add<PackedSprite>(g, s => s.width = 1);
-    static GameObject Reg(GameObject g, string path = null) { Resources.Register(path ?? g.name, g); return g; }
+    static GameObject Register(GameObject g, string path = null) { Resources.Register(path ?? g.name, g); return g; }
 
     public static void Build(string n)
     {
-        if (!reg) { reg = true; Prefabs(); }
+        if (!prefabsBuilt) { prefabsBuilt = true; Prefabs(); }
         current = n; loaded = true;
         if (PlayerPrefs.GetString("theme") == "") PlayerPrefs.SetString("theme", "theme_1");
         if (n == "MainMenu") Menu();
@@ -59,33 +59,33 @@ public static class Scenes
     static void Prefabs()
     {
         foreach (var n in new[] { "Spatter", "Bounce", "CrateBits", "theme_1", "theme_2", "theme_3", "theme_4", "menu_small", "menu_large", "platform_mac" })
-            Reg(Art(n));
-        var ex = Art("Explosion"); Add<Explosion>(ex); Reg(ex);
-        var pt = Make("Points"); Add<PointsDisplay>(pt); Add<SpriteText>(pt); Reg(pt);
-        var mt = Box(Art("MoveTarget"), 1, 1, true); Add<MoveTarget>(mt); Add<MouseMoveable>(mt); Reg(mt);
+            Register(Art(n));
+        var ex = Art("Explosion"); Add<Explosion>(ex); Register(ex);
+        var pt = Make("Points"); Add<PointsDisplay>(pt); Add<SpriteText>(pt); Register(pt);
+        var mt = Box(Art("MoveTarget"), 1, 1, true); Add<MoveTarget>(mt); Add<MouseMoveable>(mt); Register(mt);
         var st = Make("Stars");
         Add<MainMenuStar>(st, m => { m.star1 = Sprite(Make("Star1", st, -0.5f, -1)); m.star2 = Sprite(Make("Star2", st, 0, -1)); m.star3 = Sprite(Make("Star3", st, 0.5f, -1)); });
-        Reg(st);
-        var pl = Make("Player"); Add<LevelSaveable>(pl); Add<ProjectileManager>(pl); Art("Gun", pl); Reg(pl);
-        Zom("Zombie", true, false); Zom("ArmoredZombie", true, true);
-        Zom("ZombieLarge", false, false); Reg(Zom("ZombieLarge_small", false, false, false), "_small/ZombieLarge");
+        Register(st);
+        var pl = Make("Player"); Add<LevelSaveable>(pl); Add<ProjectileManager>(pl); Art("Gun", pl); Register(pl);
+        ZombiePrefab("Zombie", true, false); ZombiePrefab("ArmoredZombie", true, true);
+        ZombiePrefab("ZombieLarge", false, false); Register(ZombiePrefab("ZombieLarge_small", false, false, false), "_small/ZombieLarge");
         var zw = Box(Make("ZombieWalk", null, 0, 0, 10), 1, 2, true); Body(zw, true);
         var w = Add<ZombieWalk>(zw, x => { x.walkToPos = Make("WalkTo", zw, 4).transform; x.zombieSpawnPos = Make("Spawn", zw).transform; x.ps = Sprite(Art("Walker", zw, 0, 0, 10)); });
         Add<ZombieHead>(Box(Art("Head", zw, 0, 1.5f, 10), 1, 1, true), h => h.zombieWalk = w);
-        Reg(zw);
-        var br = Box(Art("Barrel"), 1, 1.4f); Body(br, false); Add<LevelSaveable>(br); Add<Barrel>(br, b => b.explosion = ex); Reg(br);
-        var cr = Box(Art("Crate"), 1.5f, 1.5f); Body(cr, false); Add<LevelSaveable>(cr); Add<Crate>(cr); Reg(cr);
-        var cb = Box(Art("CrateBreakable"), 1.5f, 1.5f); Body(cb, false); Add<LevelSaveable>(cb); Add<CrateBreakable>(cb, c => c.breakParticlePrefab = P("CrateBits")); Reg(cb);
-        var mp = Box(Art("MovingPlatform", null, 0, 0, 8), 4, 0.5f); Add<MovingPlatform>(mp, m => m.position2 = Make("Position2", mp, 4).transform); Reg(mp);
+        Register(zw);
+        var br = Box(Art("Barrel"), 1, 1.4f); Body(br, false); Add<LevelSaveable>(br); Add<Barrel>(br, b => b.explosion = ex); Register(br);
+        var cr = Box(Art("Crate"), 1.5f, 1.5f); Body(cr, false); Add<LevelSaveable>(cr); Add<Crate>(cr); Register(cr);
+        var cb = Box(Art("CrateBreakable"), 1.5f, 1.5f); Body(cb, false); Add<LevelSaveable>(cb); Add<CrateBreakable>(cb, c => c.breakParticlePrefab = Prefab("CrateBits")); Register(cb);
+        var mp = Box(Art("MovingPlatform", null, 0, 0, 8), 4, 0.5f); Add<MovingPlatform>(mp, m => m.position2 = Make("Position2", mp, 4).transform); Register(mp);
         var tp = Box(Art("TriggerMovingPlatform", null, 0, 0, 8), 4, 0.5f);
         Add<TriggerMovingPlatform>(tp, m => m.position2 = Make("Position2", tp, 0, 4).transform);
         Add<TriggerMovingPlatformTrig>(Box(Art("Switch", tp, -3, 2, 8), 0.6f, 0.6f));
-        Reg(tp);
-        var bo = P("Bounce");
+        Register(tp);
+        var bo = Prefab("Bounce");
         var bp = Add<Projectile>(Shot("Bullet"), p => p.bouncePrefab = bo);
-        Reg(bp.gameObject);
-        Reg(Add<ProjectileBuck>(Shot("Buckshot"), p => { p.bouncePrefab = bo; p.projectilePrefab = bp; }).gameObject);
-        Reg(Add<ProjectileGrenade>(Shot("Grenade"), p => { p.bouncePrefab = bo; p.explosion = ex; }).gameObject);
+        Register(bp.gameObject);
+        Register(Add<ProjectileBuck>(Shot("Buckshot"), p => { p.bouncePrefab = bo; p.projectilePrefab = bp; }).gameObject);
+        Register(Add<ProjectileGrenade>(Shot("Grenade"), p => { p.bouncePrefab = bo; p.explosion = ex; }).gameObject);
     }
 
     static GameObject Shot(string n)
@@ -95,7 +95,7 @@ public static class Scenes
         return g;
     }
 
-    static GameObject Zom(string n, bool saved, bool armor, bool reg = true)
+    static GameObject ZombiePrefab(string n, bool saved, bool armor, bool register = true)
     {
         var g = Box(Make(n, null, 0, 0, 10), 1, 2, true); Body(g, true);
         var z = Add<Zombie>(g);
@@ -107,7 +107,7 @@ public static class Scenes
         z.headJoint = Add<HingeJoint>(head); z.bodyJoints = new[] { Add<HingeJoint>(torso) };
         z.bloodyClothes = new[] { Sprite(Art("Clothes", g, 0, -0.5f, 10)) };
         var neck = Make("Neck", g, 0, 1, 10); Add<ParticleEmitter>(neck); z.bloodParticle = Add<NeckFountain>(neck);
-        z.spatterEffect = P("Spatter");
+        z.spatterEffect = Prefab("Spatter");
         if (armor)
         {
             z.hasArmor = true;
@@ -115,7 +115,7 @@ public static class Scenes
             z.helmet = Body(Art("Helmet", g, 0, 2.1f, 10), true);
             z.staticArmor = Art("BodyArmor", g, 0, 0, 10);
         }
-        return reg ? Reg(g) : g;
+        return register ? Register(g) : g;
     }
 
     static void Menu()
@@ -168,7 +168,7 @@ public static class Scenes
             }
         }
         mm.panelLevels1 = pages[0]; mm.panelLevels2 = pages[1]; mm.panelLevels3 = pages[2];
-        mm.starsPrefab = P("Stars");
+        mm.starsPrefab = Prefab("Stars");
         mm.themeBackground = Art("ThemeBackground");
         mm.buttonPressSound = Make("ButtonSound"); Add<AudioSource>(mm.buttonPressSound);
         var bg = Make("MenuBackground");
@@ -189,7 +189,7 @@ public static class Scenes
         Add<LevelSettings>(Make("LevelSettings"));
         var bg = Make("LevelBackground");
         Add<LevelBackground>(bg, b => { b.flash = Art("Flash", bg); b.flash.active = false; });
-        Add<ScoreManager>(Make("ScoreManager"), s => { s.scoreText = Add<SpriteText>(Make("Score", null, -10, 9)); s.pointsPrefab = P("Points"); });
+        Add<ScoreManager>(Make("ScoreManager"), s => { s.scoreText = Add<SpriteText>(Make("Score", null, -10, 9)); s.pointsPrefab = Prefab("Points"); });
         var zs = Make("ZombieSound"); Add<AudioSource>(zs);
         Add<ZombieManager>(Make("ZombieManager"), z => z.zombieSounds = new[] { zs });
         Add<DrawGrid>(Make("DrawGrid"));
@@ -201,7 +201,7 @@ public static class Scenes
     static void Builder()
     {
         string[] o = { "Player", "Zombie", "ArmoredZombie", "ZombieWalk", "Barrel", "Crate", "CrateBreakable", "MovingPlatform", "TriggerMovingPlatform" };
-        Add<InGameEditorGUI>(Make("Editor"), e => { e.ObjectPrefabs = Array.ConvertAll(o, P); e.movingTarget = P("MoveTarget"); });
+        Add<InGameEditorGUI>(Make("Editor"), e => { e.ObjectPrefabs = Array.ConvertAll(o, Prefab); e.movingTarget = Prefab("MoveTarget"); });
         Core(true);
     }
 
