@@ -6,9 +6,9 @@ public class iTween : MonoBehaviour
 {
     public enum LoopType { none, pingPong }
     public enum EaseType { linear }
-    Func<Action<float>> make;
+    Func<Action<float>> makeSetter;
     Action<float> set;
-    float t, time;
+    float elapsed, time;
     bool pong, back;
     string done;
     public static Hashtable Hash(params object[] a)
@@ -17,28 +17,28 @@ public class iTween : MonoBehaviour
         for (int i = 0; i < a.Length; i += 2) h[a[i]] = a[i + 1];
         return h;
     }
-    static void Go(GameObject go, Hashtable h, Func<Action<float>> m)
+    static void AddTween(GameObject go, Hashtable h, Func<Action<float>> m)
     {
-        iTween w = go.AddComponent<iTween>();
+        iTween tween = go.AddComponent<iTween>();
         object l = h["looptype"];
-        w.make = m;
-        w.time = Convert.ToSingle(h["time"]);
-        w.t = -Convert.ToSingle(h["delay"]);
-        w.pong = LoopType.pingPong.Equals(l) || "pingpong".Equals(l);
-        w.done = h["oncomplete"] as string;
+        tween.makeSetter = m;
+        tween.time = Convert.ToSingle(h["time"]);
+        tween.elapsed = -Convert.ToSingle(h["delay"]);
+        tween.pong = LoopType.pingPong.Equals(l) || "pingpong".Equals(l);
+        tween.done = h["oncomplete"] as string;
     }
     public static void MoveTo(GameObject go, Hashtable h)
     {
         Transform r = go.transform;
         Vector3 b = (Vector3)h["position"];
-        Go(go, h, () => { Vector3 a = r.position; return p => r.position = a + (b - a) * p; });
+        AddTween(go, h, () => { Vector3 a = r.position; return p => r.position = a + (b - a) * p; });
     }
     public static void ScaleTo(GameObject go, Vector3 s, float time) { ScaleTo(go, Hash("scale", s, "time", time)); }
     public static void ScaleTo(GameObject go, Hashtable h)
     {
         Transform r = go.transform;
         Vector3 b = (Vector3)h["scale"];
-        Go(go, h, () => { Vector3 a = r.localScale; return p => r.localScale = a + (b - a) * p; });
+        AddTween(go, h, () => { Vector3 a = r.localScale; return p => r.localScale = a + (b - a) * p; });
     }
     public static void ColorTo(GameObject go, Color c, float time)
     {
@@ -55,15 +55,15 @@ public class iTween : MonoBehaviour
                 }
             };
         };
-        if (time > 0) Go(go, Hash("time", time), m); else m()(1);
+        if (time > 0) AddTween(go, Hash("time", time), m); else m()(1);
     }
     void Update()
     {
-        if ((t += Time.deltaTime) < 0) return;
-        if (set == null) set = make();
-        if (t + 1e-4f < time) { set(back ? 1 - t / time : t / time); return; }
+        if ((elapsed += Time.deltaTime) < 0) return;
+        if (set == null) set = makeSetter();
+        if (elapsed + 1e-4f < time) { set(back ? 1 - elapsed / time : elapsed / time); return; }
         set(back ? 0 : 1);
         if (done != null) gameObject.SendMessage(done);
-        if (pong) { back = !back; t -= time; } else Destroy(this);
+        if (pong) { back = !back; elapsed -= time; } else Destroy(this);
     }
 }
