@@ -65,7 +65,7 @@ public class Projectile : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		vel = (newVel = thisRigidbody.velocity);
+		vel = newVel = thisRigidbody.velocity;
 		thisRigidbody.velocity = newVel.normalized * projectileSpeed;
 		vel.z = 0f;
 		thisTransform.LookAt(transform.position + vel);
