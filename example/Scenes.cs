@@ -49,7 +49,7 @@ public static class Scenes
     {
         if (!prefabsBuilt) { prefabsBuilt = true; Prefabs(); }
         current = n; loaded = true;
-        if (PlayerPrefs.GetString("theme") == "") PlayerPrefs.SetString("theme", "theme_1");
+        if (PlayerPrefs.GetString(Prefs.THEME_TO_LOAD) == "") PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, Prefs.THEME1_NAME);
         if (n == "MainMenu") Menu();
         else if (n == "LevelBuilder") Builder();
         else if (n.StartsWith("level")) LevelScene(n);

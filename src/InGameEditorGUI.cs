@@ -62,7 +62,7 @@ public class InGameEditorGUI : MonoBehaviour
 	void Start () 
 	{
         //set the theme to 1, so levels built with the set prefab draw the correct theme
-        PlayerPrefs.SetString("theme", "theme_1");
+        PlayerPrefs.SetString(Prefs.THEME_TO_LOAD, Prefs.THEME1_NAME);
         
         //setup the file writing location
         string[] dataPath = Application.dataPath.Split(Path.AltDirectorySeparatorChar);
